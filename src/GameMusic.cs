@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class GameMusic : MonoBehaviour {
+	
+	void GameMusicOn()
+	{
+		audio.Play();
+	}
+	
+		void GameMusicOff()
+	{
+		audio.Stop();
+	}
+}
