@@ -1,0 +1,6 @@
+public enum CAR_GALLARY
+{
+	CAR_NEXT,
+	CAR_PREV,
+	CAR_BUY
+}

@@ -1,0 +1,5 @@
+public enum LEVEL_GALLARY
+{
+	LEVEL_NEXT,
+	LEVEL_PREV
+}

@@ -1,0 +1,12 @@
+public enum MainMenu
+{
+	NEXT,
+	VEHICLE,
+	LEVEL,
+	MORE,
+	BACK,
+	START,
+	MAINMENU,
+	RETRY,
+	NEXTLEVEL
+}

@@ -1,0 +1,5 @@
+public enum PauseMenu
+{
+	RESUME,
+	PAUSE
+}

@@ -1,0 +1,6 @@
+public enum SCENE_GALLARY
+{
+	SCENE_NEXT,
+	SCENE_PREV,
+	SCENE_BUY
+}
