@@ -257,6 +257,7 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 		{
 			speed = (-speed);
 		}
+		distancecounter += speed * UnityEngine.Time.deltaTime;
 		if (timestart)
 		{
 			curtime += UnityEngine.Time.deltaTime;
