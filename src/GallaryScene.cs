@@ -161,7 +161,7 @@ public class GallaryScene : MonoBehaviour
 					{
 						scene_coins.active = true;
 						next_texture.active = false;
-						next_texture_dis.active = false;
+						next_texture_dis.active = true;
 						lock_texture.active = true;
 						buy_texture.active = true;
 					}
