@@ -102,11 +102,9 @@ namespace UnityEngine
 		internal bool Contains(Vector2 point) => point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
 	}
 
+	// Only black is named by the scripts: no red, green or blue, and full alpha.
 	public struct Color
 	{
-		public float r;
-		public float g;
-		public float b;
 		public float a;
 
 		public static Color black => new Color { a = 1 };
