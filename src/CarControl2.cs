@@ -363,10 +363,11 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 					}
 					else
 					{
-						if (((System.Object)other.gameObject.tag).Equals("finish"))
+						if (((System.Object)other.gameObject.tag).Equals("finish") && !is_gameover)
 						{
 							AdsManager.ShowAdmobInterstitial();
 							lvlcomplete = true;
+							is_gameover = true;
 							StartCoroutine_Auto(LevelComplete());
 							timestart = false;
 							UnityEngine.Debug.Log("finish");

@@ -23,14 +23,14 @@ public class CarControlScript : MonoBehaviour
 	 private string text;
 	 static public int dst;
 	 /// <summary>
-	 /// Fuel bar width; it is static and set only here, so it carries over between loads of the
-	 /// scene.
+	 /// Fuel bar width; it is static and refilled in Start each time the scene loads.
 	 /// </summary>
 	 private static float strpos=  0.12f;
 	 private Vector3 trigfunction;
 	 public bool palat;
 	
 	public virtual void Start (){
+		strpos = 0.12f;
 		PlayerPrefs.GetInt("car_" + GallaryCar.cur_car);
 		PlayerPrefs.GetInt("scene_" + GallaryScene.cur_scene);
 		PlayerPrefs.GetInt("level_" + GallaryLevel.cur_level);

@@ -25,16 +25,16 @@ public class CarSpeedControl : MonoBehaviour
 		istouchF = false;
 	}
 	
-	public virtual void FixedUpdate () {
+	public virtual void Update () {
 		if (Input.touchCount > 0) 
 		{
 			
 			foreach (Touch touch in Input.touches) 
 			{
-				if(touch.phase == TouchPhase.Stationary)
+				if(touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved)
 				{
-					// A touch exactly at the midpoint sets neither flag, and any touch that is not
-					// stationary clears both.
+					// A touch exactly at the midpoint sets neither flag, and any touch that is neither
+					// stationary nor moving clears both.
 					if(!(touch.position.x <= Screen.width/2))
 					{
 						istouchF = true;

@@ -173,8 +173,8 @@ public class GallaryLevel : MonoBehaviour
 							if (lvlno < 5) 
 								lvlno++;
 							
-							PlayerPrefs.SetInt ("lvl1_" + lvlno, lvlno);
-							Debug.Log ("lvl1_" + lvlno);
+							PlayerPrefs.SetInt ("lvl2_" + lvlno, lvlno);
+							Debug.Log ("lvl2_" + lvlno);
 							
 							start_texture.active = true;
 							start_texture_dis.active = false;

@@ -177,6 +177,7 @@ public class GallaryScene : MonoBehaviour
 					{
 						total_coins -= 10000;
 						PlayerPrefs.SetInt("scene_"+cur_scene,1);
+						PlayerPrefs.SetInt ("scene", cur_scene);
 						PlayerPrefs.SetInt("coins",total_coins);
 						scene_coins.active = false;
 						next_texture.active = true;
@@ -196,6 +197,7 @@ public class GallaryScene : MonoBehaviour
 					{
 						total_coins -= 20000;
 						PlayerPrefs.SetInt("scene_"+cur_scene,1);
+						PlayerPrefs.SetInt ("scene", cur_scene);
 						PlayerPrefs.SetInt("coins",total_coins);
 						next_texture.active = true;
 						next_texture_dis.active = false;
@@ -213,6 +215,7 @@ public class GallaryScene : MonoBehaviour
 					{
 						total_coins -= 30000;
 						PlayerPrefs.SetInt("scene_"+cur_scene,1);
+						PlayerPrefs.SetInt ("scene", cur_scene);
 						PlayerPrefs.SetInt("coins",total_coins);
 						next_texture.active = true;
 						next_texture_dis.active = false;

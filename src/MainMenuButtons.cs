@@ -132,6 +132,9 @@ public class MainMenuButtons : MonoBehaviour
 					
 				if((PlayerPrefs.GetInt("scene_1") == 1)&&(PlayerPrefs.GetInt("scene")== 1))
 					Application.LoadLevel("lvl2_"+GallaryLevel.cur_level);
+
+				if((PlayerPrefs.GetInt("scene_"+GallaryScene.cur_scene) == 1)&&(GallaryScene.cur_scene == 2))
+					Application.LoadLevel("lvl2_"+GallaryLevel.cur_level);
 			
 			break; 
 		
@@ -149,6 +152,12 @@ public class MainMenuButtons : MonoBehaviour
 					GallaryLevel.cur_level++;
 					Application.LoadLevel("lvl2_"+GallaryLevel.cur_level);	
 					
+				}
+
+				if((PlayerPrefs.GetInt("scene_"+GallaryScene.cur_scene) == 1)&&(GallaryScene.cur_scene == 2))
+				{
+					GallaryLevel.cur_level++;
+					Application.LoadLevel("lvl2_"+GallaryLevel.cur_level);	
 				}
 			
 			break; 

@@ -138,7 +138,7 @@ public class MenuMusic : MonoBehaviour
 					is_Music_On = false;
 					GameObject.Find ("MainMusic").SendMessage("MainMenuMusicOff");	
 					
-						menuSound.texture= Sound_tex_on[0];								
+						menuSound.texture= Sound_tex_off[0];								
 						audio.PlayOneShot(click);
 						PlayerPrefs.SetInt ("music", 0);
 				}
@@ -146,7 +146,7 @@ public class MenuMusic : MonoBehaviour
 				{
 					is_Music_On = true;
 					
-						menuSound.texture= Sound_tex_off[0];
+						menuSound.texture= Sound_tex_on[0];
 			
 						PlayerPrefs.SetInt ("music", 1);
 						GameObject.Find ("MainMusic").SendMessage("MainMenuMusicOn");					

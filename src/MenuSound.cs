@@ -132,7 +132,7 @@ public class MenuSound : MonoBehaviour
 				{
 					is_Sound_On = false;
 					
-						menuSound.texture= Sound_tex_on[0];								
+						menuSound.texture= Sound_tex_off[0];								
 						audio.PlayOneShot(click);
 						PlayerPrefs.SetInt ("sound", 0);
 				}
@@ -141,7 +141,7 @@ public class MenuSound : MonoBehaviour
 					is_Sound_On = true;
 					
 						
-						menuSound.texture= Sound_tex_off[0];
+						menuSound.texture= Sound_tex_on[0];
 			
 						PlayerPrefs.SetInt ("sound", 1);
 						

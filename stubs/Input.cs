@@ -15,6 +15,7 @@ namespace UnityEngine
 	public enum TouchPhase
 	{
 		Began,
+		Moved,
 		Stationary,
 		Ended
 	}

@@ -83,13 +83,22 @@ public class CarTests : Host
 	[Fact]
 	public void SimpleDriveTurnsTheAxisIntoMotorsShowsTheDistanceAndBurnsFuel()
 	{
-		CarControlScript car = Add<CarControlScript>("car");
-		car.gameObject.AddComponent<Rigidbody>();
-		car.car = car.transform;
-		car.LeftWheel = Add<HingeJoint>("left wheel").gameObject;
-		car.RightWheel = Add<HingeJoint>("right wheel").gameObject;
-		car.guibar = Add<GUITexture>("fuel bar");
-		car.distance = Add<GUIText>("distance");
+		CarControlScript Build()
+		{
+			CarControlScript built = Add<CarControlScript>("car");
+			built.gameObject.AddComponent<Rigidbody>();
+			built.car = built.transform;
+			built.LeftWheel = Add<HingeJoint>("left wheel").gameObject;
+			built.RightWheel = Add<HingeJoint>("right wheel").gameObject;
+			built.guibar = Add<GUITexture>("fuel bar");
+			built.distance = Add<GUIText>("distance");
+			return built;
+		}
+		CarControlScript car = Build();
+		car.rigidbody.velocity = new Vector3(1e5f, 0, 0);
+		Engine.Frame(0.25f);
+		Engine.Clear();
+		car = Build();
 		Input.axes["Horizontal"] = 1;
 		car.transform.eulerAngles = new Vector3(0, 0, 180);
 		Engine.Frame(0.25f);

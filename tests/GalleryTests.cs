@@ -150,7 +150,7 @@ public class GalleryTests : Host
 		Assert.Equal(5000, PlayerPrefs.GetInt("coins"));
 		Assert.False(buy.active);
 		Press(previousButton);
-		Assert.Equal(0, PlayerPrefs.GetInt("scene"));
+		Assert.Equal(2, PlayerPrefs.GetInt("scene"));
 		AssertLocked(true);
 		Press(nextButton);
 		Assert.Equal(2, PlayerPrefs.GetInt("scene"));

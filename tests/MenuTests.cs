@@ -62,6 +62,8 @@ public class MenuTests : Host
 	[InlineData(MainMenu.RETRY, 1, 1, 2, "lvl2_2")]
 	[InlineData(MainMenu.NEXTLEVEL, 0, 0, 2, "lvl1_3")]
 	[InlineData(MainMenu.NEXTLEVEL, 1, 1, 2, "lvl2_3")]
+	[InlineData(MainMenu.RETRY, 2, 2, 2, "lvl2_2")]
+	[InlineData(MainMenu.NEXTLEVEL, 2, 2, 2, "lvl2_3")]
 	public void LevelButtonsHideTheBannerAndLoadTheLevelOfTheSavedScene(MainMenu menu, int scene, int galleryScene, int level, string loaded)
 	{
 		PlayerPrefs.SetInt("scene_" + galleryScene, 1);
@@ -160,6 +162,7 @@ public class MenuTests : Host
 		Press(button);
 		Assert.False(MenuSound.is_Sound_On);
 		Assert.Equal(0, PlayerPrefs.GetInt("sound"));
+		Assert.Same(idle, button.menuSound.texture);
 		TouchFrame(TouchPhase.Began);
 		Assert.True(MenuSound.is_Sound_On);
 		Assert.Equal(1, PlayerPrefs.GetInt("sound"));
