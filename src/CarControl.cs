@@ -121,7 +121,7 @@ public class CarControl : UnityEngine.MonoBehaviour
 		}
 		speed = base.rigidbody2D.velocity.x;
 		totaldistance += speed * UnityEngine.Time.deltaTime;
-		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("speed", speed));
+		UnityEngine.Debug.Log("speed" + speed);
 		fwheel.Rotate(0, 0, base.rigidbody2D.velocity.x * (-1) * 10);
 		bwheel.Rotate(0, 0, base.rigidbody2D.velocity.x * (-1) * 10);
 		return;
@@ -192,7 +192,7 @@ public class CarControl : UnityEngine.MonoBehaviour
 		{
 			text = coincounter.ToString();
 		}
-		coin.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("Coin: ", text);
+		coin.text = "Coin: " + text;
 		if (isgrounded && (!palat))
 		{
 			if ((!(strpos < 0.001f)) && (!isfuel))

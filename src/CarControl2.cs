@@ -137,8 +137,8 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 		base.rigidbody.centerOfMass = centerOfMass;
 		vel = ((float)10);
 		curtime = 0;
-		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Car_", GallaryCar.cur_car), "Scene_"), GallaryScene.cur_scene), "level_"), GallaryLevel.cur_level));
-		b_time = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("besttime_", GallaryLevel.cur_level), "_"), GallaryScene.cur_scene));
+		UnityEngine.Debug.Log("Car_" + GallaryCar.cur_car + "Scene_" + GallaryScene.cur_scene + "level_" + GallaryLevel.cur_level);
+		b_time = UnityEngine.PlayerPrefs.GetInt("besttime_" + GallaryLevel.cur_level + "_" + GallaryScene.cur_scene);
 		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)curtime / ((float)60))))), (Int32)(((Single)(((float)curtime % ((float)60))))));
 		{
 			lvlcurrenttime.text = texttime;
@@ -478,40 +478,40 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 			text = coincounter.ToString();
 		}
 		{
-			lvltotalcoins.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, lvlcoins.text);
+			lvltotalcoins.text = lvlcoins.text;
 		}
 		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)curtime / ((float)60))))), (Int32)(((Single)(((float)curtime % ((float)60))))));
 		{
-			lvlcurrenttime1.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, texttime);
+			lvlcurrenttime1.text = texttime;
 		}
-		b_time = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("besttime_", GallaryLevel.cur_level), "_"), GallaryScene.cur_scene));
+		b_time = UnityEngine.PlayerPrefs.GetInt("besttime_" + GallaryLevel.cur_level + "_" + GallaryScene.cur_scene);
 		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)b_time / ((float)60))))), (Int32)(((Single)(((float)b_time % ((float)60))))));
 		{
-			lvlbesttime1.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, texttime);
+			lvlbesttime1.text = texttime;
 		}
 		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)b_time / ((float)60))))), (Int32)(((Single)(((float)b_time % ((float)60))))));
 		{
 			lvlbesttime.text = texttime;
 		}
-		b_time = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("besttime_", GallaryLevel.cur_level), "_"), GallaryScene.cur_scene));
+		b_time = UnityEngine.PlayerPrefs.GetInt("besttime_" + GallaryLevel.cur_level + "_" + GallaryScene.cur_scene);
 		if (((int)b_time) == 0 || !(curtime >= ((float)b_time)))
 		{
-			UnityEngine.PlayerPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("besttime_", GallaryLevel.cur_level), "_"), GallaryScene.cur_scene), ((int)curtime));
+			UnityEngine.PlayerPrefs.SetInt("besttime_" + GallaryLevel.cur_level + "_" + GallaryScene.cur_scene, ((int)curtime));
 		}
-		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("besttime_", GallaryLevel.cur_level), "_"), GallaryScene.cur_scene));
+		UnityEngine.Debug.Log("besttime_" + GallaryLevel.cur_level + "_" + GallaryScene.cur_scene);
 		yield return new UnityEngine.WaitForSeconds(0.5f);
 		if (UnityEngine.PlayerPrefs.GetInt("scene_0") == 1 && UnityEngine.PlayerPrefs.GetInt("scene") == 0)
 		{
 			UnityEngine.Debug.Log("scene_0");
-			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("level1_", GallaryLevel.cur_level));
-			UnityEngine.PlayerPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("level1_", GallaryLevel.cur_level), ((int)1));
+			UnityEngine.Debug.Log("level1_" + GallaryLevel.cur_level);
+			UnityEngine.PlayerPrefs.SetInt("level1_" + GallaryLevel.cur_level, ((int)1));
 		}
 		if (UnityEngine.PlayerPrefs.GetInt("scene_1") == 1 && UnityEngine.PlayerPrefs.GetInt("scene") == 1)
 		{
-			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("level2_", GallaryLevel.cur_level));
-			UnityEngine.PlayerPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("level2_", GallaryLevel.cur_level), ((int)1));
+			UnityEngine.Debug.Log("level2_" + GallaryLevel.cur_level);
+			UnityEngine.PlayerPrefs.SetInt("level2_" + GallaryLevel.cur_level, ((int)1));
 		}
-		currentlevel = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("level_", GallaryLevel.cur_level));
+		currentlevel = UnityEngine.PlayerPrefs.GetInt("level_" + GallaryLevel.cur_level);
 		lvlcomplete_menu.SetActiveRecursively(true);
 		gamesummary.active = true;
 		pause_texture.active = false;
@@ -536,18 +536,18 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 		yield return new UnityEngine.WaitForSeconds(0.5f);
 		UnityEngine.GameObject.Find("GameMusic").SendMessage("GameMusicOff");
 		{
-			lvltotalcoins.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, lvlcoins.text);
+			lvltotalcoins.text = lvlcoins.text;
 		}
 		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)curtime / ((float)60))))), (Int32)(((Single)(((float)curtime % ((float)60))))));
 		{
-			lvlcurrenttime1.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, lvlcurrenttime.text);
+			lvlcurrenttime1.text = lvlcurrenttime.text;
 		}
 		{
-			lvltotalcoins.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, lvlcoins.text);
+			lvltotalcoins.text = lvlcoins.text;
 		}
 		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)b_time / ((float)60))))), (Int32)(((Single)(((float)b_time % ((float)60))))));
 		{
-			lvlbesttime1.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, texttime);
+			lvlbesttime1.text = texttime;
 		}
 		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)b_time / ((float)60))))), (Int32)(((Single)(((float)b_time % ((float)60))))));
 		{
