@@ -118,15 +118,15 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 	public CarControl2() : base()
 	{
 		strpos = 0.12f;
-		rollspeed = ((float)0.01f);
+		rollspeed = 0.01f;
 	}
 	
 	public virtual void Start()
 	{
-		speedbooster = ((float)1);
+		speedbooster = 1;
 		coincounter = 0;
 		distancecounter = 0;
-		UnityEngine.Time.timeScale = ((float)1);
+		UnityEngine.Time.timeScale = 1;
 		h = 0;
 		is_besttime = false;
 		timestart = false;
@@ -135,15 +135,15 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 		UnityEngine.Vector3 centerOfMass = base.rigidbody.centerOfMass;
 		centerOfMass.y = centerOfMass.y - 1;
 		base.rigidbody.centerOfMass = centerOfMass;
-		vel = ((float)10);
+		vel = 10;
 		curtime = 0;
 		UnityEngine.Debug.Log("Car_" + GallaryCar.cur_car + "Scene_" + GallaryScene.cur_scene + "level_" + GallaryLevel.cur_level);
 		b_time = UnityEngine.PlayerPrefs.GetInt("besttime_" + GallaryLevel.cur_level + "_" + GallaryScene.cur_scene);
-		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)curtime / ((float)60))))), (Int32)(((Single)(((float)curtime % ((float)60))))));
+		texttime = string.Format("{0:00}:{1:00}", (int)(curtime / 60), (int)(curtime % 60));
 		{
 			lvlcurrenttime.text = texttime;
 		}
-		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)b_time / ((float)60))))), (Int32)(((Single)(((float)b_time % ((float)60))))));
+		texttime = string.Format("{0:00}:{1:00}", (int)(b_time / 60f), (int)(b_time % 60f));
 		{
 			lvlbesttime.text = texttime;
 		}
@@ -178,7 +178,7 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 		}
 		UnityEngine.Vector3 up;
 		up = base.transform.TransformDirection(UnityEngine.Vector3.up);
-		if (UnityEngine.Physics.Raycast(base.transform.position, up, ((float)1)))
+		if (UnityEngine.Physics.Raycast(base.transform.position, up, 1))
 		{
 			IsGrounded = true;
 		}
@@ -201,11 +201,11 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 			h = UnityEngine.Input.GetAxisRaw("Horizontal") * speedbooster;
 			if (h == 0)
 			{
-				speedbooster = ((float)2);
+				speedbooster = 2;
 			}
 			if (UnityEngine.Input.GetButton("Fire1"))
 			{
-				float angle = UnityEngine.Mathf.DeltaAngle(base.transform.eulerAngles.z, ((float)0));
+				float angle = UnityEngine.Mathf.DeltaAngle(base.transform.eulerAngles.z, 0);
 				if (!(UnityEngine.Mathf.Abs(angle) <= 10))
 				{
 					base.rigidbody.AddTorque(0, 0, angle * angle * angle, UnityEngine.ForceMode.VelocityChange);
@@ -229,20 +229,20 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 					h = 0;
 					if (h == 0)
 					{
-						speedbooster = ((float)2);
+						speedbooster = 2;
 					}
 				}
 			}
 		}
 		UnityEngine.JointMotor motor;
 		motor = LeftWheel.hingeJoint.motor;
-		motor.force = ((float)(motor.force + 0.5f));
+		motor.force = motor.force + 0.5f;
 		motor.freeSpin = false;
 		if (!(vel >= 3))
 		{
-			vel = ((float)(vel + vel * UnityEngine.Time.deltaTime));
+			vel = vel + vel * UnityEngine.Time.deltaTime;
 		}
-		motor.targetVelocity = ((float)(-h * 1000));
+		motor.targetVelocity = -h * 1000;
 		LeftWheel.hingeJoint.useMotor = (h != 0);
 		LeftWheel.hingeJoint.motor = motor;
 		RightWheel.hingeJoint.useMotor = (h != 0);
@@ -261,7 +261,7 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 		if (timestart)
 		{
 			curtime += UnityEngine.Time.deltaTime;
-			texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)curtime / ((float)60))))), (Int32)(((Single)(((float)curtime % ((float)60))))));
+			texttime = string.Format("{0:00}:{1:00}", (int)(curtime / 60), (int)(curtime % 60));
 			lvlcurrenttime.text = texttime;
 		}
 		{
@@ -273,20 +273,20 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 			vel = speed;
 			if (!(vel <= 0))
 			{
-				strpos -= ((float)(0.000005f * vel));
+				strpos -= 0.000005f * vel;
 				cuestr--;
-				guibar.transform.localScale = new UnityEngine.Vector3(strpos, 0.04f, ((float)0));
+				guibar.transform.localScale = new UnityEngine.Vector3(strpos, 0.04f, 0);
 				UnityEngine.Vector3 barPosition = guibar.transform.position;
-				barPosition.x = barPosition.x - ((float)(0.0000025f * vel));
+				barPosition.x = barPosition.x - 0.0000025f * vel;
 				guibar.transform.position = barPosition;
 			}
 			else
 			{
-				strpos -= ((float)(0.000005f * (-vel)));
+				strpos -= 0.000005f * (-vel);
 				cuestr--;
-				guibar.transform.localScale = new UnityEngine.Vector3(strpos, 0.04f, ((float)0));
+				guibar.transform.localScale = new UnityEngine.Vector3(strpos, 0.04f, 0);
 				UnityEngine.Vector3 barPosition = guibar.transform.position;
-				barPosition.x = barPosition.x - ((float)(0.0000025f * (-vel)));
+				barPosition.x = barPosition.x - 0.0000025f * (-vel);
 				guibar.transform.position = barPosition;
 			}
 		}
@@ -294,10 +294,10 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 		{
 			if (isfuel)
 			{
-				strpos = ((float)0.12f);
-				guibar.transform.localScale = new UnityEngine.Vector3(strpos, 0.04f, ((float)0));
+				strpos = 0.12f;
+				guibar.transform.localScale = new UnityEngine.Vector3(strpos, 0.04f, 0);
 				UnityEngine.Vector3 barPosition = guibar.transform.position;
-				barPosition.x = ((float)0.12f);
+				barPosition.x = 0.12f;
 				guibar.transform.position = barPosition;
 				isfuel = false;
 			}
@@ -319,7 +319,7 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 	
 	public virtual void OnTriggerEnter(UnityEngine.Collider other)
 	{
-		if (((System.Object)other.gameObject.tag).Equals("Coin"))
+		if (other.gameObject.tag.Equals("Coin"))
 		{
 			coincounter++;
 			if (MenuSound.is_Sound_On)
@@ -330,9 +330,9 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			if (((System.Object)other.gameObject.tag).Equals("Coin5"))
+			if (other.gameObject.tag.Equals("Coin5"))
 			{
-				coincounter = ((int)(coincounter + 5));
+				coincounter = coincounter + 5;
 				if (MenuSound.is_Sound_On)
 				{
 					base.audio.PlayOneShot(Coins_Sound);
@@ -341,9 +341,9 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				if (((System.Object)other.gameObject.tag).Equals("Coin10"))
+				if (other.gameObject.tag.Equals("Coin10"))
 				{
-					coincounter = ((int)(coincounter + 10));
+					coincounter = coincounter + 10;
 					if (MenuSound.is_Sound_On)
 					{
 						base.audio.PlayOneShot(Coins_Sound);
@@ -352,9 +352,9 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					if (((System.Object)other.gameObject.tag).Equals("Coin20"))
+					if (other.gameObject.tag.Equals("Coin20"))
 					{
-						coincounter = ((int)(coincounter + 20));
+						coincounter = coincounter + 20;
 						if (MenuSound.is_Sound_On)
 						{
 							base.audio.PlayOneShot(Coins_Sound);
@@ -363,7 +363,7 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 					}
 					else
 					{
-						if (((System.Object)other.gameObject.tag).Equals("finish") && !is_gameover)
+						if (other.gameObject.tag.Equals("finish") && !is_gameover)
 						{
 							AdsManager.ShowAdmobInterstitial();
 							lvlcomplete = true;
@@ -374,7 +374,7 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 						}
 						else
 						{
-							if (((System.Object)other.gameObject.tag).Equals("start"))
+							if (other.gameObject.tag.Equals("start"))
 							{
 								timestart = true;
 								UnityEngine.Debug.Log("start");
@@ -384,7 +384,7 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 				}
 			}
 		}
-		if (((System.Object)other.gameObject.tag).Equals("gameover"))
+		if (other.gameObject.tag.Equals("gameover"))
 		{
 			if (!is_gameover)
 			{
@@ -393,11 +393,11 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 			}
 			UnityEngine.Debug.Log("GameOver gfdf");
 		}
-		if (((System.Object)other.gameObject.tag).Equals("fuel"))
+		if (other.gameObject.tag.Equals("fuel"))
 		{
-			if (!(speedbooster >= ((float)3)))
+			if (!(speedbooster >= 3))
 			{
-				speedbooster = ((float)(speedbooster + 0.5f));
+				speedbooster = speedbooster + 0.5f;
 			}
 			if (MenuSound.is_Sound_On)
 			{
@@ -406,7 +406,7 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 			isfuel = true;
 			UnityEngine.Object.Destroy(other.gameObject);
 		}
-		if (((System.Object)other.gameObject.tag).Equals("jamp"))
+		if (other.gameObject.tag.Equals("jamp"))
 		{
 			if (!is_gameover)
 			{
@@ -415,7 +415,7 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 			}
 			UnityEngine.Debug.Log("jamp");
 		}
-		if (((System.Object)other.gameObject.tag).Equals("ring"))
+		if (other.gameObject.tag.Equals("ring"))
 		{
 			if (!is_gameover)
 			{
@@ -424,7 +424,7 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 			}
 			UnityEngine.Debug.Log("ring");
 		}
-		if (((System.Object)other.gameObject.tag).Equals("brigde"))
+		if (other.gameObject.tag.Equals("brigde"))
 		{
 			if (!is_gameover)
 			{
@@ -433,7 +433,7 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 			}
 			UnityEngine.Debug.Log("brigde");
 		}
-		if (((System.Object)other.collider.gameObject.name).Equals("2_1Track"))
+		if (other.collider.gameObject.name.Equals("2_1Track"))
 		{
 			if (!is_gameover)
 			{
@@ -447,12 +447,12 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 	
 	public virtual void OnCollisionEnter(UnityEngine.Collision theCollision)
 	{
-		if (((System.Object)theCollision.gameObject.tag).Equals("Coin"))
+		if (theCollision.gameObject.tag.Equals("Coin"))
 		{
 			coincounter++;
 			UnityEngine.Object.Destroy(theCollision.gameObject);
 		}
-		if (((System.Object)theCollision.collider.gameObject.name).Equals("2_1Track"))
+		if (theCollision.collider.gameObject.name.Equals("2_1Track"))
 		{
 			if (!is_gameover)
 			{
@@ -471,7 +471,7 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 		speed = 0;
 		h = 0;
 		total_coins = UnityEngine.PlayerPrefs.GetInt("coins");
-		total_coins = ((int)(total_coins + coincounter));
+		total_coins = total_coins + coincounter;
 		UnityEngine.PlayerPrefs.SetInt("coins", total_coins);
 		is_lvlcomplete = true;
 		{
@@ -480,23 +480,23 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 		{
 			lvltotalcoins.text = lvlcoins.text;
 		}
-		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)curtime / ((float)60))))), (Int32)(((Single)(((float)curtime % ((float)60))))));
+		texttime = string.Format("{0:00}:{1:00}", (int)(curtime / 60), (int)(curtime % 60));
 		{
 			lvlcurrenttime1.text = texttime;
 		}
 		b_time = UnityEngine.PlayerPrefs.GetInt("besttime_" + GallaryLevel.cur_level + "_" + GallaryScene.cur_scene);
-		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)b_time / ((float)60))))), (Int32)(((Single)(((float)b_time % ((float)60))))));
+		texttime = string.Format("{0:00}:{1:00}", (int)(b_time / 60f), (int)(b_time % 60f));
 		{
 			lvlbesttime1.text = texttime;
 		}
-		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)b_time / ((float)60))))), (Int32)(((Single)(((float)b_time % ((float)60))))));
+		texttime = string.Format("{0:00}:{1:00}", (int)(b_time / 60f), (int)(b_time % 60f));
 		{
 			lvlbesttime.text = texttime;
 		}
 		b_time = UnityEngine.PlayerPrefs.GetInt("besttime_" + GallaryLevel.cur_level + "_" + GallaryScene.cur_scene);
-		if (((int)b_time) == 0 || !(curtime >= ((float)b_time)))
+		if (b_time == 0 || !(curtime >= b_time))
 		{
-			UnityEngine.PlayerPrefs.SetInt("besttime_" + GallaryLevel.cur_level + "_" + GallaryScene.cur_scene, ((int)curtime));
+			UnityEngine.PlayerPrefs.SetInt("besttime_" + GallaryLevel.cur_level + "_" + GallaryScene.cur_scene, (int)curtime);
 		}
 		UnityEngine.Debug.Log("besttime_" + GallaryLevel.cur_level + "_" + GallaryScene.cur_scene);
 		yield return new UnityEngine.WaitForSeconds(0.5f);
@@ -504,19 +504,19 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 		{
 			UnityEngine.Debug.Log("scene_0");
 			UnityEngine.Debug.Log("level1_" + GallaryLevel.cur_level);
-			UnityEngine.PlayerPrefs.SetInt("level1_" + GallaryLevel.cur_level, ((int)1));
+			UnityEngine.PlayerPrefs.SetInt("level1_" + GallaryLevel.cur_level, 1);
 		}
 		if (UnityEngine.PlayerPrefs.GetInt("scene_1") == 1 && UnityEngine.PlayerPrefs.GetInt("scene") == 1)
 		{
 			UnityEngine.Debug.Log("level2_" + GallaryLevel.cur_level);
-			UnityEngine.PlayerPrefs.SetInt("level2_" + GallaryLevel.cur_level, ((int)1));
+			UnityEngine.PlayerPrefs.SetInt("level2_" + GallaryLevel.cur_level, 1);
 		}
 		currentlevel = UnityEngine.PlayerPrefs.GetInt("level_" + GallaryLevel.cur_level);
 		lvlcomplete_menu.SetActiveRecursively(true);
 		gamesummary.active = true;
 		pause_texture.active = false;
 		yield return new UnityEngine.WaitForSeconds(0.5f);
-		UnityEngine.Time.timeScale = ((float)0);
+		UnityEngine.Time.timeScale = 0;
 		if (MenuMusic.is_Music_On)
 		{
 			UnityEngine.GameObject.Find("GameMusic").SendMessage("GameMusicOn");
@@ -538,27 +538,27 @@ public class CarControl2 : UnityEngine.MonoBehaviour
 		{
 			lvltotalcoins.text = lvlcoins.text;
 		}
-		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)curtime / ((float)60))))), (Int32)(((Single)(((float)curtime % ((float)60))))));
+		texttime = string.Format("{0:00}:{1:00}", (int)(curtime / 60), (int)(curtime % 60));
 		{
 			lvlcurrenttime1.text = lvlcurrenttime.text;
 		}
 		{
 			lvltotalcoins.text = lvlcoins.text;
 		}
-		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)b_time / ((float)60))))), (Int32)(((Single)(((float)b_time % ((float)60))))));
+		texttime = string.Format("{0:00}:{1:00}", (int)(b_time / 60f), (int)(b_time % 60f));
 		{
 			lvlbesttime1.text = texttime;
 		}
-		texttime = string.Format("{0:00}:{1:00}", (Int32)(((Single)(((float)b_time / ((float)60))))), (Int32)(((Single)(((float)b_time % ((float)60))))));
+		texttime = string.Format("{0:00}:{1:00}", (int)(b_time / 60f), (int)(b_time % 60f));
 		{
 			lvlbesttime.text = texttime;
 		}
 		gameover_menu.SetActiveRecursively(true);
 		gamesummary.active = true;
 		pause_texture.active = false;
-		UnityEngine.Time.timeScale = ((float)0);
+		UnityEngine.Time.timeScale = 0;
 		total_coins = UnityEngine.PlayerPrefs.GetInt("coins");
-		total_coins = ((int)(total_coins + coincounter));
+		total_coins = total_coins + coincounter;
 		UnityEngine.PlayerPrefs.SetInt("coins", total_coins);
 		if (MenuMusic.is_Music_On)
 		{
