@@ -94,29 +94,25 @@ public class CarControl : UnityEngine.MonoBehaviour
 		{
 			if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.W))
 			{
-				base.rigidbody2D.AddForce((force * ((float)power)));
+				base.rigidbody2D.AddForce(force * power);
 			}
 			if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.S))
 			{
-				base.rigidbody2D.AddForce((((force * ((float)power)) * ((float)-1))));
+				base.rigidbody2D.AddForce(force * power * -1);
 			}
 		}
 		UnityEngine.Vector2 velocityX;
-		float limitX;
 		UnityEngine.Vector2 velocityY;
 		if (!(base.rigidbody2D.velocity.x <= max.x))
 		{
-			limitX = max.x;
 			velocityX = base.rigidbody2D.velocity;
-			velocityX.x = limitX;
+			velocityX.x = max.x;
 			base.rigidbody2D.velocity = velocityX;
 		}
-		float limitY;
 		if (!(base.rigidbody2D.velocity.y <= max.y))
 		{
-			limitY = max.y;
 			velocityY = base.rigidbody2D.velocity;
-			velocityY.y = limitY;
+			velocityY.y = max.y;
 			base.rigidbody2D.velocity = velocityY;
 		}
 		speed = base.rigidbody2D.velocity.x;
@@ -159,20 +155,20 @@ public class CarControl : UnityEngine.MonoBehaviour
 			{
 				if (!(speed <= 0))
 				{
-					strpos -= ((float)(0.00005f * speed));
+					strpos -= 0.00005f * speed;
 					cuestr--;
-					guibar.transform.localScale = new UnityEngine.Vector3(strpos, 0.052f, ((float)0));
+					guibar.transform.localScale = new UnityEngine.Vector3(strpos, 0.052f, 0);
 					UnityEngine.Vector3 barPosition = guibar.transform.position;
-					barPosition.x = barPosition.x - ((float)(0.000025f * speed));
+					barPosition.x = barPosition.x - 0.000025f * speed;
 					guibar.transform.position = barPosition;
 				}
 				else
 				{
-					strpos -= ((float)(0.00005f * (-speed)));
+					strpos -= 0.00005f * (-speed);
 					cuestr--;
-					guibar.transform.localScale = new UnityEngine.Vector3(strpos, 0.052f, ((float)0));
+					guibar.transform.localScale = new UnityEngine.Vector3(strpos, 0.052f, 0);
 					UnityEngine.Vector3 barPosition = guibar.transform.position;
-					barPosition.x = barPosition.x - ((float)(0.000025f * (-speed)));
+					barPosition.x = barPosition.x - 0.000025f * (-speed);
 					guibar.transform.position = barPosition;
 				}
 			}
@@ -180,10 +176,10 @@ public class CarControl : UnityEngine.MonoBehaviour
 			{
 				if (isfuel)
 				{
-					strpos = ((float)0.15f);
-					guibar.transform.localScale = new UnityEngine.Vector3(strpos, 0.052f, ((float)0));
+					strpos = 0.15f;
+					guibar.transform.localScale = new UnityEngine.Vector3(strpos, 0.052f, 0);
 					UnityEngine.Vector3 barPosition = guibar.transform.position;
-					barPosition.x = ((float)0.1f);
+					barPosition.x = 0.1f;
 					guibar.transform.position = barPosition;
 					isfuel = false;
 				}
@@ -197,8 +193,8 @@ public class CarControl : UnityEngine.MonoBehaviour
 		{
 			if ((!(strpos < 0.001f)) && (!isfuel))
 			{
-				base.rigidbody2D.AddForce((force * ((float)power) * UnityEngine.Input.GetAxis("Horizontal")));
-				base.rigidbody2D.AddForce((force * ((float)power) * UnityEngine.Input.GetAxis("Vertical")));
+				base.rigidbody2D.AddForce(force * power * UnityEngine.Input.GetAxis("Horizontal"));
+				base.rigidbody2D.AddForce(force * power * UnityEngine.Input.GetAxis("Vertical"));
 			}
 			else
 			{
@@ -224,9 +220,9 @@ public class CarControl : UnityEngine.MonoBehaviour
 				float factor = 0;
 				if (!(factor >= 30))
 				{
-					factor = step * ((float)count) * 1;
+					factor = step * count * 1;
 				}
-				base.rigidbody2D.AddForce((force * ((float)power) * factor));
+				base.rigidbody2D.AddForce(force * power * factor);
 			}
 		}
 		return;
@@ -244,9 +240,9 @@ public class CarControl : UnityEngine.MonoBehaviour
 				float factor = 0;
 				if (!(factor <= (-30)))
 				{
-					factor = step * ((float)count) * (-1);
+					factor = step * count * (-1);
 				}
-				base.rigidbody2D.AddForce((force * ((float)power) * factor));
+				base.rigidbody2D.AddForce(force * power * factor);
 			}
 		}
 		return;
@@ -261,18 +257,14 @@ public class CarControl : UnityEngine.MonoBehaviour
 				cameraPosition.x = cameraX;
 				ccamera.transform.position = cameraPosition;
 			}
-			float overX;
-			overX = base.transform.position.x;
 			{
 				UnityEngine.Vector3 overPosition = gameovercamera.transform.position;
-				overPosition.x = overX;
+				overPosition.x = base.transform.position.x;
 				gameovercamera.transform.position = overPosition;
 			}
-			float overY;
-			overY = car.position.y;
 			{
 				UnityEngine.Vector3 overPosition = gameovercamera.transform.position;
-				overPosition.y = overY;
+				overPosition.y = car.position.y;
 				gameovercamera.transform.position = overPosition;
 			}
 		}
@@ -280,36 +272,36 @@ public class CarControl : UnityEngine.MonoBehaviour
 	
 	public virtual void OnTriggerEnter2D(UnityEngine.Collider2D other)
 	{
-		if (((System.Object)other.gameObject.tag).Equals("Coin"))
+		if (other.gameObject.tag.Equals("Coin"))
 		{
 			coincounter++;
 			UnityEngine.Object.Destroy(other.gameObject);
 		}
 		else
 		{
-			if (((System.Object)other.gameObject.tag).Equals("Coin1"))
+			if (other.gameObject.tag.Equals("Coin1"))
 			{
-				coincounter = ((int)(coincounter + 5));
+				coincounter = coincounter + 5;
 				UnityEngine.Object.Destroy(other.gameObject);
 			}
 			else
 			{
-				if (((System.Object)other.gameObject.tag).Equals("Coin2"))
+				if (other.gameObject.tag.Equals("Coin2"))
 				{
-					coincounter = ((int)(coincounter + 10));
+					coincounter = coincounter + 10;
 					UnityEngine.Object.Destroy(other.gameObject);
 				}
 				else
 				{
-					if (((System.Object)other.gameObject.tag).Equals("Coin3"))
+					if (other.gameObject.tag.Equals("Coin3"))
 					{
-						coincounter = ((int)(coincounter + 20));
+						coincounter = coincounter + 20;
 						UnityEngine.Object.Destroy(other.gameObject);
 					}
 				}
 			}
 		}
-		if (((System.Object)other.gameObject.tag).Equals("fuel"))
+		if (other.gameObject.tag.Equals("fuel"))
 		{
 			isfuel = true;
 			UnityEngine.Object.Destroy(other.gameObject);
@@ -320,7 +312,7 @@ public class CarControl : UnityEngine.MonoBehaviour
 	public virtual System.Collections.IEnumerator Gameover()
 	{
 		yield return new UnityEngine.WaitForSeconds(2f);
-		base.rigidbody2D.velocity = force * ((float)0);
+		base.rigidbody2D.velocity = force * 0;
 		yield return new UnityEngine.WaitForSeconds(0.2f);
 		gameovercamera.active = true;
 		touch_to_start = true;
