@@ -129,11 +129,9 @@ public class MenuMusic : MonoBehaviour
 	
 	public virtual void OnMouseUp()
 	{
-		bool bullet = true;
-		
 		if (!IsMobile())
 		{
-			if (is_Music_On == bullet)
+			if (is_Music_On)
 				{
 					is_Music_On = false;
 					GameObject.Find ("MainMusic").SendMessage("MainMenuMusicOff");	

@@ -124,11 +124,9 @@ public class MenuSound : MonoBehaviour
 	
 	public virtual void OnMouseUp()
 	{
-		bool bullet = true;
-		
 		if (!IsMobile())
 		{
-			if (is_Sound_On == bullet)
+			if (is_Sound_On)
 				{
 					is_Sound_On = false;
 					

@@ -23,12 +23,10 @@ public class exitmenu : MonoBehaviour
 	
 	 public virtual void Update () 
 	{
-		// n is always true, so Quit == n is the same as testing Quit.
-		bool n = true;
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 				
-			if(Quit == n)
+			if(Quit)
 			{
 				Quit = false;
 				scenemenu.active = true;
@@ -43,8 +41,7 @@ public class exitmenu : MonoBehaviour
 	
 	public virtual  void OnGUI()
 	{
-		bool n = true;
-		if(Quit == n)
+		if(Quit)
 		{	
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), Bg);
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), quitmenu);
