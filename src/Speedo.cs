@@ -29,7 +29,7 @@ public class Speedo : MonoBehaviour
 		float heightRatio = Screen.height / native_height;
 		
 		Debug.Log("native_width :" + native_width + "native_height :" + native_height);
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(widthRatio, heightRatio, 1));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(widthRatio, heightRatio, 1));
 		// The matrix is saved after scaling, so restoring it removes only the needle rotation.
 		Matrix4x4 svMat = GUI.matrix;
 		// draw the background for the speedo
@@ -40,7 +40,7 @@ public class Speedo : MonoBehaviour
 		// Mathf.Lerp clamps the fraction to 0..1. With topSpeed 120, a speed of 60 gives 0.5,
 		// which is halfway between stopAngle -90 and topSpeedAngle 90, so the angle is 0. Speeds
 		// above topSpeed stay at topSpeedAngle.
-		speedFraction = ((float) CarControl2.speed) / topSpeed;
+		speedFraction = CarControl2.speed / topSpeed;
 		float needleAngle = Mathf.Lerp(stopAngle, topSpeedAngle, speedFraction);
 		GUIUtility.RotateAroundPivot(needleAngle, centre );
 		

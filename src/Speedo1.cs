@@ -44,7 +44,7 @@ public class Speedo1 : MonoBehaviour
 		scale.y = Screen.height / originalHeight;
 		scale.z = 1;
 		savedMatrix = GUI.matrix; 
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, scale);
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 		
 		// On an 800x480 screen the dial's corner is at x = 1 + 400 - 100 = 301 and y = 1 + 374.4 =
 		// 375.4.
@@ -53,7 +53,7 @@ public class Speedo1 : MonoBehaviour
 		// and below the corner at (301, 375.4).
 		centre = new Vector2(scale.x + originalWidth/2-50, scale.y + originalHeight*0.78f + 50);
 		
-		speedFraction = ((float) CarControl2.speed) / topSpeed;
+		speedFraction = CarControl2.speed / topSpeed;
 		needleAngle = Mathf.Lerp(stopAngle, topSpeedAngle, speedFraction);
 		GUIUtility.RotateAroundPivot(needleAngle, centre );
 		

@@ -53,7 +53,7 @@ public class Speedo2 : MonoBehaviour
 		
 						// Lerp clamps the fraction, so speeds beyond topSpeed keep the needle at
 						// topSpeedAngle.
-						speedFraction = ((float) CarControl2.speed) / topSpeed;
+						speedFraction = CarControl2.speed / topSpeed;
 						needleAngle = Mathf.Lerp(stopAngle, topSpeedAngle, speedFraction);
 						GUIUtility.RotateAroundPivot(needleAngle, centre );
 		
@@ -69,7 +69,7 @@ public class Speedo2 : MonoBehaviour
 					   centre = new Vector2(dialPos.x + dialTex.width/2, dialPos.y + dialTex.height/2);
 					   savedMatrix = GUI.matrix; 
 		
-					   speedFraction = ((float) CarControl2.speed) / topSpeed;
+					   speedFraction = CarControl2.speed / topSpeed;
 					   needleAngle = Mathf.Lerp(stopAngle, topSpeedAngle, speedFraction);
 					   GUIUtility.RotateAroundPivot(needleAngle, centre );
 		
@@ -88,7 +88,7 @@ public class Speedo2 : MonoBehaviour
 					   centre = new Vector2(dialPos.x + dialTex.width*0.7f/2, dialPos.y + (dialTex.height*0.7f/2));
 					   savedMatrix = GUI.matrix; 
 		
-					   speedFraction = ((float) CarControl2.speed) / topSpeed;
+					   speedFraction = CarControl2.speed / topSpeed;
 					   needleAngle = Mathf.Lerp(stopAngle, topSpeedAngle, speedFraction);
 					   GUIUtility.RotateAroundPivot(needleAngle, centre );
 		
@@ -107,7 +107,7 @@ public class Speedo2 : MonoBehaviour
 					 centre = new Vector2(dialPos.x + dialTex.width*0.5f/2, dialPos.y + (dialTex.height*0.5f/2));
 					 savedMatrix = GUI.matrix; 
 		
-					 speedFraction = ((float) CarControl2.speed) / topSpeed;
+					 speedFraction = CarControl2.speed / topSpeed;
 					 needleAngle = Mathf.Lerp(stopAngle, topSpeedAngle, speedFraction);
 					 GUIUtility.RotateAroundPivot(needleAngle, centre );
 		
