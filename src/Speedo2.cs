@@ -1,5 +1,5 @@
 /*
- * Awake picks a size tier n from the screen resolution once. Each OnGUI then draws the dial at a
+ * Awake picks a size tier from the screen resolution once. Each OnGUI then draws the dial at a
  * fixed pixel position and size for that tier, and rotates the needle about the dial's middle. The
  * needle angle comes from CarControl2.speed over topSpeed, interpolated between stopAngle and
  * topSpeedAngle.
@@ -22,26 +22,26 @@ public class Speedo2 : MonoBehaviour
 	private float speedFraction;				
 	private float needleAngle;
 	public CarControl2 car;
-	private int n;
+	private int tier;
 	public virtual  void Awake() {
 		// The tiers are tested from largest to smallest, and both width and height must meet a
 		// threshold. For example, 1280x720 gives 1, 1024x768 gives 2 and 960x540 gives 3. Screens
-		// below 480x320 leave n at 0, so no case below matches and nothing is drawn.
+		// below 480x320 leave tier at 0, so no case below matches and nothing is drawn.
 		if(Screen.width >= 1200 && Screen.height >= 700)
-		n = 1;
+		tier = 1;
 		else if(Screen.width >= 1024 && Screen.height >= 600)
-		n = 2;
+		tier = 2;
 		else if(Screen.width >= 800 && Screen.height >= 480)
-		n = 3;
+		tier = 3;
 		else if(Screen.width >= 480 && Screen.height >= 320)
-		n = 4;
+		tier = 4;
 	}
 	
 	public virtual  void OnGUI()
 	{
 		// Tiers 1 and 2 draw the dial at full texture size, tier 3 at 0.7 and tier 4 at 0.5. Each
 		// tier also uses its own needle scale.
-		switch(n)
+		switch(tier)
 		{
 			   case 1: dialPos.x = 550;
 					    dialPos.y = 600;
