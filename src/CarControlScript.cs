@@ -106,8 +106,7 @@ public class CarControlScript : MonoBehaviour
 			{
 				// Signed tilt in -180..180; the cubed torque keeps its sign, so a tilt of 20
 				// degrees gives 8000.
-				float currentAngle = Mathf.DeltaAngle(transform.eulerAngles.z, 0);
-				float relativeAngle = currentAngle;
+				float relativeAngle = Mathf.DeltaAngle(transform.eulerAngles.z, 0);
 				if(!(Mathf.Abs (relativeAngle) <= 10))
 				{
 					rigidbody.AddTorque(0,0, relativeAngle*relativeAngle*relativeAngle, ForceMode.VelocityChange);
