@@ -36,8 +36,7 @@ public class PlatformerPushBodies : MonoBehaviour
 		if (hit.moveDirection.y < -0.3f)
 		return;
 		
-		// Vector3.Min of a vector with itself returns that vector. Its y is set to 0, so bodies
-		// are pushed only sideways.
-		body.velocity = Vector3.Min(new Vector3(hit.moveDirection.x, 0, hit.moveDirection.z),new Vector3(hit.moveDirection.x, 0, hit.moveDirection.z)) * pushPower * Mathf.Min(controller.GetSpeed(), controller.movement.walkSpeed);
+		// The push direction's y is set to 0, so bodies are pushed only sideways.
+		body.velocity = new Vector3(hit.moveDirection.x, 0, hit.moveDirection.z) * pushPower * Mathf.Min(controller.GetSpeed(), controller.movement.walkSpeed);
 	}
 }

@@ -51,8 +51,6 @@ namespace UnityEngine
 		internal float this[int axis] => axis == 0 ? x : axis == 1 ? y : z;
 		internal System.Numerics.Vector3 numerics => new System.Numerics.Vector3(x, y, z);
 
-		public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
-
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator *(Vector3 v, float d) => new Vector3(v.x * d, v.y * d, v.z * d);
 	}
